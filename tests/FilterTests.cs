@@ -108,15 +108,20 @@ namespace Solvenor.MVCwin.Tests
         {
             var passed = Authorize("Admin", "ann", "admin");
             Assert.Null(passed.Result);
+            Assert.True(passed.IsAuthenticated);
             Assert.True(passed.IsAuthorized);
 
-            var redirect = Assert.IsType<RedirectToActionResult>(Authorize("Members", null, null).Result);
+            var nobody = Authorize("Members", null, null);
+            Assert.False(nobody.IsAuthenticated);
+            Assert.False(nobody.IsAuthorized);
+            var redirect = Assert.IsType<RedirectToActionResult>(nobody.Result);
             Assert.Equal("LoginController", redirect.ControllerName);
             Assert.Equal(Constants.Execute, redirect.ActionName);
             Assert.IsType<RedirectToActionResult>(Authorize("Members", "ann", "admin", loggedIn: false).Result);
 
             var denied = Authorize("Admin", "ann", "guest");
             Assert.Equal("Denied", Assert.IsType<ViewResult>(denied.Result).ViewName);
+            Assert.True(denied.IsAuthenticated);
             Assert.False(denied.IsAuthorized);
 
             var error = Assert.Throws<Exception>(() => Authorize("Unrouted", "ann", "guest"));

@@ -66,6 +66,7 @@ namespace Solvenor.MVCwin.Filters.impl
                 return false;
             }
 
+            filterContext.IsAuthenticated = true;
             // Stays false on every early return below; only a full pass sets it true.
             filterContext.IsAuthorized = false;
 
