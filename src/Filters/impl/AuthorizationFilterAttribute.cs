@@ -71,10 +71,10 @@ namespace Solvenor.MVCwin.Filters.impl
             filterContext.IsAuthorized = false;
 
             //****** TEST USER ******//
-            if (_usersSplit.Length > 0 && !System.Linq.Enumerable.Contains(_usersSplit, user.Identity.Name, System.StringComparer.OrdinalIgnoreCase))
+            if (_usersSplit.Length > 0 && !_usersSplit.Contains(user.Identity.Name, StringComparer.OrdinalIgnoreCase))
                 return false;
             //****** TEST USER's ROLE ******//
-            if (_rolesSplit.Length > 0 && !System.Linq.Enumerable.Contains(_rolesSplit, (user.Identity as CustomIdentity).Role))
+            if (_rolesSplit.Length > 0 && !_rolesSplit.Contains((user.Identity as CustomIdentity).Role))
                 return false;
 
             filterContext.IsAuthorized = true;
